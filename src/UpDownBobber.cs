@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class UpDownBobber : MonoBehaviour
+{
+    public float maxUpAndDowny;
+
+    public float speedy;
+
+    protected float angley;
+
+    protected float toDegreesy;
+
+    protected float startHeighty;
+
+    public UpDownBobber()
+    {
+        this.maxUpAndDowny = 10;
+        this.speedy = 125;
+        // At -90 degrees sine is -1, so the object starts at startHeighty.
+        this.angley = -90;
+        // Degrees-to-radians factor, pi over 180.
+        this.toDegreesy = 0.017453292f;
+    }
+
+    public virtual void Start()
+    {
+        this.startHeighty = this.transform.localPosition.y;
+    }
+
+    public virtual void FixedUpdate()
+    {
+        this.angley += this.speedy * Time.deltaTime;
+        // Subtracting a full turn keeps the angle near -90 to 270.
+        if (!(this.angley <= 270))
+        {
+            this.angley -= 360;
+        }
+
+        // Maps sine's -1..1 to 0..maxUpAndDowny above the start height.
+        float newY = this.startHeighty +
+                   this.maxUpAndDowny * (1 + Mathf.Sin(this.angley * this.toDegreesy)) / 2;
+        Vector3 position = this.transform.localPosition;
+        float assignedY;
+        position.y = assignedY = newY;
+        Vector3 assignedPosition;
+        this.transform.localPosition = assignedPosition = position;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
