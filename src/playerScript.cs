@@ -256,6 +256,10 @@ public class playerScript : MonoBehaviour
 			// reached level X
 			UnlockManager.Unlock(Application.loadedLevelName + "reached");
 			
+			float levelTime = Time.time - startTime;
+			if(levelTime > timeBonusTime)
+				UnlockManager.Lock("currenttimebonus");
+			
 			// time level X
 			if(!UnlockManager.CheckUnlocked(Application.loadedLevelName + "timebonus") && UnlockManager.CheckUnlocked("currenttimebonus"))
 				UnlockManager.Unlock(Application.loadedLevelName + "timebonus");
@@ -263,10 +267,6 @@ public class playerScript : MonoBehaviour
 			// nojumps level X
 			if(!UnlockManager.CheckUnlocked(Application.loadedLevelName + "nojumps") && UnlockManager.CheckUnlocked("currentnojumps"))
 				UnlockManager.Unlock(Application.loadedLevelName + "nojumps");
-			
-			float levelTime = Time.time - startTime;
-			if(levelTime > timeBonusTime)
-				UnlockManager.Lock("currenttimebonus");
 			
 			TimesManager.SetTime(Application.loadedLevelName, levelTime);
 			

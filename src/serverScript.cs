@@ -176,5 +176,29 @@ public partial class serverScript : MonoBehaviour {
     return result;
   }
 
+  // Reads the value after the comma of the server's "player,value".
+  public int IntParseFastValue(string value)
+  {
+    int result = 0;
+    for (int i = value.IndexOf(',') + 1; i < value.Length; i++)
+    {
+      char letter = value[i];
+      result = (int) (10 * result + char.GetNumericValue(letter));
+    }
+    return result;
+  }
+
+  // Reads the player id before the comma of the server's "player,value".
+  public int IntParseFastPlayer(string value)
+  {
+    int result = 0;
+    for (int i = 0; i < value.Length && value[i] != ','; i++)
+    {
+      char letter = value[i];
+      result = (int) (10 * result + char.GetNumericValue(letter));
+    }
+    return result;
+  }
+
   public void Main () {}
 }
