@@ -465,6 +465,7 @@ public class playerScript : MonoBehaviour
 			yield return new WaitForSeconds(.05f);
 			i = i + .1f;
 		}
+		planet.renderer.material.color = kleur1;
 		
 	}
 

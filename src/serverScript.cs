@@ -136,7 +136,7 @@ public partial class serverScript : MonoBehaviour {
     int playerId = MyId();
     print (playerId);
     string hash = md5functions.Md5Sum(playerId + playerName + secretKey);
-    string setName_url = setNameUrl + "id=" + playerId + "&name=" + playerName + "&hash=" + hash;
+    string setName_url = setNameUrl + "id=" + playerId + "&name=" + Uri.EscapeDataString(playerName) + "&hash=" + hash;
 
     WWW hs_post = new WWW(setName_url);
     yield return hs_post;

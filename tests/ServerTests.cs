@@ -61,6 +61,12 @@ public class ServerTests : SceneTest
         Steps(1);
 
         Assert.Equal("laika", name);
+
+        // A name with spaces, an ampersand and an equals sign comes back whole.
+        server.StartCoroutine(server.SetName("Mr & Mrs=Ball", () => { }));
+        server.StartCoroutine(server.GetName(id, value => name = value));
+        Steps(1);
+        Assert.Equal("Mr & Mrs=Ball", name);
     }
 
     [Fact]
