@@ -13,10 +13,8 @@ public class MoveLeft : MonoBehaviour
         // Fixed step per frame, not scaled by time, so speed depends on frame rate.
         float newX = transform.position.x - 0.02f;
         Vector3 position = transform.position;
-        float assignedX;
-        position.x = assignedX = newX;
-        Vector3 assignedPosition;
-        transform.position = assignedPosition = position;
+        position.x = newX;
+        transform.position = position;
     }
 
     public virtual void Main()

@@ -13,10 +13,8 @@ public class MoveRight : MonoBehaviour
         // Half the step of MoveLeft, also per frame, so speed depends on frame rate.
         float newX = transform.position.x + 0.01f;
         Vector3 position = transform.position;
-        float assignedX;
-        position.x = assignedX = newX;
-        Vector3 assignedPosition;
-        transform.position = assignedPosition = position;
+        position.x = newX;
+        transform.position = position;
     }
 
     public virtual void Main()

@@ -31,22 +31,16 @@ public class MovingObject : MonoBehaviour
     {
         float newX = this.transform.position.x + this.speedx;
         Vector3 positionX = this.transform.position;
-        float assignedX;
-        positionX.x = assignedX = newX;
-        Vector3 assignedPositionX;
-        this.transform.position = assignedPositionX = positionX;
+        positionX.x = newX;
+        this.transform.position = positionX;
         float newY = this.transform.position.y + this.speedy;
         Vector3 positionY = this.transform.position;
-        float assignedY;
-        positionY.y = assignedY = newY;
-        Vector3 assignedPositionY;
-        this.transform.position = assignedPositionY = positionY;
+        positionY.y = newY;
+        this.transform.position = positionY;
         float newZ = this.transform.position.z + this.speedz;
         Vector3 positionZ = this.transform.position;
-        float assignedZ;
-        positionZ.z = assignedZ = newZ;
-        Vector3 assignedPositionZ;
-        this.transform.position = assignedPositionZ = positionZ;
+        positionZ.z = newZ;
+        this.transform.position = positionZ;
     }
 
     public virtual void Main()

@@ -42,10 +42,8 @@ public class UpDownBobber : MonoBehaviour
         float newY = this.startHeighty +
                    this.maxUpAndDowny * (1 + Mathf.Sin(this.angley * this.toDegreesy)) / 2;
         Vector3 position = this.transform.localPosition;
-        float assignedY;
-        position.y = assignedY = newY;
-        Vector3 assignedPosition;
-        this.transform.localPosition = assignedPosition = position;
+        position.y = newY;
+        this.transform.localPosition = position;
     }
 
     public virtual void Main()
