@@ -13,8 +13,8 @@ public class textmaybe1 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text = RuntimeServices
-            .op_Addition(RuntimeServices.op_Addition("You scored ", (object)UnityEngine.PlayerPrefs.GetInt("lastscore")), " points");
+        ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text = RuntimeServices
+            .op_Addition(RuntimeServices.op_Addition("You scored ", UnityEngine.PlayerPrefs.GetInt("lastscore")), " points");
     }
 
     public virtual void Main()

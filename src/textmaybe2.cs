@@ -13,8 +13,8 @@ public class textmaybe2 : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text = RuntimeServices
-            .op_Addition("Good luck in level ", (object)playerScript.CurrentLevel);
+        ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text = RuntimeServices
+            .op_Addition("Good luck in level ", playerScript.CurrentLevel);
     }
 
     public virtual void Main()

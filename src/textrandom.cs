@@ -26,33 +26,33 @@ public class textrandom : MonoBehaviour
         // unchanged.
         if (this.TipIndex == 0)
         {
-            ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Try not to jump!";
+            ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Try not to jump!";
         }
 
         if (this.TipIndex == 1)
         {
-            ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Timing is key!";
+            ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Timing is key!";
         }
 
         if (this.TipIndex == 2)
         {
-            ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Be fast!";
+            ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Be fast!";
         }
 
         if (this.TipIndex == 3)
         {
-            ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text =
+            ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text =
                 "Collect diamonds!";
         }
 
         if (this.TipIndex == 4)
         {
-            ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Awesome!";
+            ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text = "Awesome!";
         }
 
         if (this.TipIndex == 5)
         {
-            ((UnityEngine.TextMesh)(object)this.GetComponent(typeof(UnityEngine.TextMesh))).text =
+            ((UnityEngine.TextMesh)this.GetComponent(typeof(UnityEngine.TextMesh))).text =
                 "Follow your dreams!";
         }
     }

@@ -37,7 +37,7 @@ public class unlockableItem : MonoBehaviour
         {
             // Only Planet-tagged items get a lockedPlanet instance at their position before
             // hiding.
-            if ((string)this.gameObject.tag == "Planet")
+            if (this.gameObject.tag == "Planet")
             {
                 UnityEngine.GameObject gameObject2 =
                     (UnityEngine.GameObject)
