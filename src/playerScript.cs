@@ -89,8 +89,6 @@ public class playerScript : MonoBehaviour
 			keyExists = false;
 		}
 		
-		GameObject e = GameObject.FindWithTag("end");
-		
 		lockObject = GameObject.FindWithTag("lock");
 
 		soundScriptHolder = GameObject.Find("Sounds");
@@ -414,7 +412,7 @@ public class playerScript : MonoBehaviour
 				velocity.y = boostY;
 				rigidbody.velocity = velocity;
 
-				Transform boost = (Transform)Instantiate(boostPrefab, transform.position, transform.rotation);
+				Instantiate(boostPrefab, transform.position, transform.rotation);
 				UnlockManager.Lock("currentnojumps");
 				// One boost per flight; landing on a planet resets it.
 				doubleJumped = true;

@@ -150,8 +150,6 @@ public partial class serverScript : MonoBehaviour {
   }
 
   public IEnumerator addValue (int playerId, string valueName, int setValue, CompilerGenerated.StringCallback callBack) {
-    string playerIdString = playerId.ToString ();
-    string setValueString = setValue.ToString ();
     string hash = md5functions.Md5Sum (playerId + valueName + setValue + secretKey);
     string addValue_url = addValueUrl + "player=" + playerId + "&name=" + valueName + "&value=" + setValue + "&hash=" + hash;
 
