@@ -10,7 +10,7 @@ public class UpDownBobber : MonoBehaviour
 
     protected float angley;
 
-    protected float toDegreesy;
+    protected float toRadiansy;
 
     protected float startHeighty;
 
@@ -20,8 +20,7 @@ public class UpDownBobber : MonoBehaviour
         this.speedy = 125;
         // At -90 degrees sine is -1, so the object starts at startHeighty.
         this.angley = -90;
-        // Degrees-to-radians factor, pi over 180.
-        this.toDegreesy = 0.017453292f;
+        this.toRadiansy = Mathf.Deg2Rad;
     }
 
     public virtual void Start()
@@ -40,7 +39,7 @@ public class UpDownBobber : MonoBehaviour
 
         // Maps sine's -1..1 to 0..maxUpAndDowny above the start height.
         float newY = this.startHeighty +
-                   this.maxUpAndDowny * (1 + Mathf.Sin(this.angley * this.toDegreesy)) / 2;
+                   this.maxUpAndDowny * (1 + Mathf.Sin(this.angley * this.toRadiansy)) / 2;
         Vector3 position = this.transform.localPosition;
         position.y = newY;
         this.transform.localPosition = position;
