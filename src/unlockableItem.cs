@@ -39,10 +39,10 @@ public class unlockableItem : MonoBehaviour
             // hiding.
             if (this.gameObject.tag == "Planet")
             {
-                UnityEngine.GameObject gameObject2 =
+                UnityEngine.GameObject lockedPlanet =
                     (UnityEngine.GameObject)
                         UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("lockedPlanet"));
-                gameObject2.transform.position = this.transform.position;
+                lockedPlanet.transform.position = this.transform.position;
             }
 
             this.gameObject.SetActive(false);

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level's jobs, in the example's scene, from the lines that the engine would report.
+/// The level played in the example's scene, from the lines that the engine would report.
 /// </summary>
 public class LevelTests : SceneTest
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// serverScript's jobs against the web server's stand-in on a loopback port.
+/// serverScript's leaderboard calls against the web server's stand-in on a loopback port.
 /// </summary>
 public class ServerTests : SceneTest
 {
