@@ -138,11 +138,11 @@ public class playerScript : MonoBehaviour
 
 		// The second character of the level name picks the bounce particle; names shorter than two
 		// characters throw.
-		string list = Application.loadedLevelName.Substring(1,1);
-		if(list == "1") bounceParticle = (GameObject)Resources.Load("p_bounceParticle1");
-		else if(list == "2") bounceParticle = (GameObject)Resources.Load("p_bounceParticle2");
-		else if(list == "3") bounceParticle = (GameObject)Resources.Load("p_bounceParticle3");
-		else if(list == "4") bounceParticle = (GameObject)Resources.Load("p_bounceParticle4");
+		string world = Application.loadedLevelName.Substring(1,1);
+		if(world == "1") bounceParticle = (GameObject)Resources.Load("p_bounceParticle1");
+		else if(world == "2") bounceParticle = (GameObject)Resources.Load("p_bounceParticle2");
+		else if(world == "3") bounceParticle = (GameObject)Resources.Load("p_bounceParticle3");
+		else if(world == "4") bounceParticle = (GameObject)Resources.Load("p_bounceParticle4");
 		
 	}
 
@@ -159,8 +159,8 @@ public class playerScript : MonoBehaviour
 			float levelTime = Time.time - startTime;
 			// Truncates to tenths rather than rounding: 12.37 s gives Floor(123.7) = 123, shown as
 			// "12.3".
-			float ltroerr = 0.1f*Mathf.Floor(levelTime*10);
-			currentTimeText.GetComponent<TextMesh>().text = ltroerr.ToString("F1");
+			float shownTime = 0.1f*Mathf.Floor(levelTime*10);
+			currentTimeText.GetComponent<TextMesh>().text = shownTime.ToString("F1");
 		}
 		
 		
